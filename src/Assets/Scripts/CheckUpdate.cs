@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+using System.IO;
+using UnityEngine.UI;
+
+ 
+using ICSharpCode.SharpZipLib.Core;
+using ICSharpCode.SharpZipLib.Zip;
+
+public class CheckUpdate : MonoBehaviour
+{
+     
+ 
+
+    public  void Start()
+    {
+
+        StartCoroutine(Check());
+
+
+    }
+
+    IEnumerator Check()
+    {
+        WWW w = new WWW("https://licensing.example/downloads/soft/win/version.txt");
+        yield return w;
+        if (w.error != null)
+        {
+            Debug.Log("Error get version.txt .. " + w.error);
+
+        }
+        else
+        {
+
+            int CU = 0;
+
+            if (System.IO.File.Exists(Application.streamingAssetsPath + "/version.txt"))
+            {
+
+                System.IO.StreamReader Infowriter = new System.IO.StreamReader(Application.streamingAssetsPath + "/version.txt");
+                CU = int.Parse(Infowriter.ReadLine()); 
+                Infowriter.Close();
+                Debug.Log("Read version.txt");
+            } else
+            {
+                Debug.Log("No version.txt");
+            }
+
+            int NU =int.Parse(w.text);
+
+            Debug.Log("My version = ");
+            Debug.Log(CU);
+
+
+            Debug.Log("Site version = ");
+            Debug.Log(NU);
+
+
+
+        }
+
+    }
+
+
+
+
+}

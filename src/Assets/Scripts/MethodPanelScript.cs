@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MethodPanelScript : MonoBehaviour
+{
+    public GameObject MyObject;
+    public Button InstrButton2;
+    private bool zz = false;
+
+    public void Show()
+    {
+        Vector4 sss = new Vector4((float)(4.0 / 255), (float)(190.0 / 255), (float)(91.0 / 255), 1.0f);
+
+        zz = !zz;
+        MyObject.SetActive(zz);
+
+        // zz=true - зеленая 
+        // zz=false - белая 
+        if (zz)
+        {
+            ColorBlock colors = InstrButton2.colors;
+            colors.normalColor = sss;
+            InstrButton2.colors = colors;
+        }
+        else
+        {
+            ColorBlock colors = InstrButton2.colors;
+            colors.normalColor = Color.white;
+            InstrButton2.colors = colors;
+        }
+    }
+
+    // Use this for initialization
+    void Start ()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+
+    }
+}
