@@ -8,6 +8,7 @@ using UnityEngine.UI;
 using System.IO;
 
 using ICSharpCode.SharpZipLib.Core;
+using ICSharpCode.SharpZipLib;
 using ICSharpCode.SharpZipLib.Zip;
  
 
@@ -54,6 +55,8 @@ public class CheckLoginPasswordClass : MonoBehaviour
     string lms_active;
 
     public Text LMS;
+
+    public string server = "https://licensing.example";
 
    
 
@@ -139,7 +142,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
   
     IEnumerator Check()
     {
-        string url = "https://licensing.example/licensemanager/?action=auth&do=getkey";
+        string url = server + "/licensemanager/?action=auth&do=getkey";
         WWWForm form = new WWWForm();
         form.AddField("login", login.text);
         form.AddField("password", password.text);
@@ -224,7 +227,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
     IEnumerator Check2()
     {
        
-        string url2 = "https://licensing.example/licensemanager/?action=license&do=view";
+        string url2 = server + "/licensemanager/?action=license&do=view";
 
         WWWForm form = new WWWForm();
         form.AddField("token", token);
@@ -533,12 +536,12 @@ public class CheckLoginPasswordClass : MonoBehaviour
         foreach (DirectoryInfo dir in source.GetDirectories())
         {
             
-            if (System.IO.File.Exists(streamingAssetsPath +"/" + dir.Name + "/0.id"))
+            if (System.IO.File.Exists(streamingAssetsPath +"/" + dir.Name + "/0.ID"))
             {
 
                 Debug.Log("FOUND!!!");
 
-                System.IO.StreamReader Infowriter = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.id");
+                System.IO.StreamReader Infowriter = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.ID");
 
                 string val1 = Infowriter.ReadLine();
 
@@ -701,10 +704,10 @@ public class CheckLoginPasswordClass : MonoBehaviour
         foreach (DirectoryInfo dir in source.GetDirectories())
         {
 
-            if (System.IO.File.Exists(streamingAssetsPath + "/" + dir.Name + "/0.id"))
+            if (System.IO.File.Exists(streamingAssetsPath + "/" + dir.Name + "/0.ID"))
             {
 
-                System.IO.StreamReader Infowriter = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.id");
+                System.IO.StreamReader Infowriter = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.ID");
 
                 string name = Infowriter.ReadLine();
                 string version = Infowriter.ReadLine();
@@ -763,7 +766,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
         IEnumerator DeactivateLMS()
     {
-        string url = "https://licensing.example/licensemanager/?action=lms&do=deactivate";
+        string url = server + "/licensemanager/?action=lms&do=deactivate";
 
         WWWForm form = new WWWForm();
         form.AddField("token", token);
@@ -796,7 +799,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
     IEnumerator ActivateLMS()
     {
-        string url = "https://licensing.example/licensemanager/?action=lms&do=activate";
+        string url = server + "/licensemanager/?action=lms&do=activate";
 
         WWWForm form = new WWWForm();
         form.AddField("token", token);
@@ -835,7 +838,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
     {
 
 
-        string url = "https://licensing.example/licensemanager/?action=license&do=activate";
+        string url = server + "/licensemanager/?action=license&do=activate";
 
         WWWForm form = new WWWForm();
         form.AddField("token", token);
@@ -939,7 +942,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
 
        
-        string url = "https://licensing.example/licensemanager/?action=license&do=activate";
+        string url = server + "/licensemanager/?action=license&do=activate";
 
         WWWForm form = new WWWForm();
         form.AddField("token", token);
@@ -1051,7 +1054,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
     {
 
 
-        string url = "https://licensing.example/licensemanager/?action=license&do=deactivate";
+        string url = server + "/licensemanager/?action=license&do=deactivate";
 
         WWWForm form = new WWWForm();
         form.AddField("token", token);

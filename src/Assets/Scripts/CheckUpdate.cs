@@ -11,6 +11,7 @@ using ICSharpCode.SharpZipLib.Zip;
 
 public class CheckUpdate : MonoBehaviour
 {
+    public string server = "https://licensing.example";
      
  
 
@@ -24,7 +25,7 @@ public class CheckUpdate : MonoBehaviour
 
     IEnumerator Check()
     {
-        WWW w = new WWW("https://licensing.example/downloads/soft/win/version.txt");
+        WWW w = new WWW(server + "/downloads/soft/win/version.txt");
         yield return w;
         if (w.error != null)
         {

@@ -13,7 +13,7 @@ public class LoadActivationScript : MonoBehaviour
     void Start ()
     {
         //прочитали файл
-        StreamReader TER = new StreamReader(Application.streamingAssetsPath + "\\activation.txt");
+        StreamReader TER = new StreamReader(Application.streamingAssetsPath + "/activation.txt");
         string date = TER.ReadLine();
         string code = TER.ReadLine();
         TER.Close();

@@ -4,7 +4,7 @@ public class ShowPDF : MonoBehaviour
 {
     public void Show()
     {
-        Application.OpenURL(Application.streamingAssetsPath + "\\eLabsHelp.pdf"); //открыли pdf файл с описанием
+        Application.OpenURL(Application.streamingAssetsPath + "/eLabsHelp.pdf"); //открыли pdf файл с описанием
     }
 
     // Use this for initialization

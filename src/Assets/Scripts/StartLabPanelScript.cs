@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Runtime.InteropServices;
 using UnityEngine.UI;
 using System.Diagnostics;
+using Debug = UnityEngine.Debug;
 using System;
 
 public class StartLabPanelScript : MonoBehaviour
