@@ -75,7 +75,7 @@ namespace UnityEngine
         public static bool fullScreen { get; set; } = true;
     }
 
-    public enum KeyCode { Escape, Return, F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12 }
+    public enum KeyCode { Escape, F1, F4, F5, F6, F10 }
 
     public static class Input
     {
