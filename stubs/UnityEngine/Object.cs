@@ -183,10 +183,9 @@ namespace UnityEngine
             foreach (var m in live.Where(m => m.gameObject.activeInHierarchy)) m.Send("Update");
             foreach (var c in coroutines.ToList())
             {
-                if (!GameObject.all.Contains(c.owner.gameObject) || c.routine.Current is WWW w && !w.isDone) continue;
-                if (!Step(c.routine)) coroutines.Remove(c);
+                if (c.routine.Current is WWW w && !w.isDone) continue;
+                if (!GameObject.all.Contains(c.owner.gameObject) || !Step(c.routine)) coroutines.Remove(c);
             }
-            coroutines.RemoveAll(c => !GameObject.all.Contains(c.owner.gameObject));
         }
     }
 
