@@ -188,6 +188,19 @@ public class ManagerTests : Host
     }
 
     [Fact]
+    public void DownloadOfAMissingPackage_ShowsTheErrorAndSavesNothing()
+    {
+        LogIn();
+        InCard<DownloadScormTincan>("SCORM").filenameForDownload = StartStandIn(Dir) + "/scorm.zip";
+        InCard<DownloadScormTincan>("SCORM").SHOW();
+        var dialog = Find<DownloadScormTincanDialog>();
+        dialog.Begin();
+        Until(() => dialog.errorpanel.dialog.activeSelf);
+        Assert.False(dialog.Panel3.activeSelf);
+        Assert.False(File.Exists(Desktop + "/scorm.zip"));
+    }
+
+    [Fact]
     public void ErrorReport_IsWrittenOnTheDesktop()
     {
         Load(true);
@@ -224,12 +237,12 @@ public class ManagerTests : Host
         Assert.Equal(InputField.ContentType.Password, eye.inputField.contentType);
     }
 
-    InputField RightClickOnPassword()
+    InputField RightClickOnPassword(int anchor = 5)
     {
         Load(true);
         var field = Find<CheckLoginPasswordClass>().password;
         field.text = "hello hello";
-        field.selectionAnchorPosition = 5;
+        field.selectionAnchorPosition = anchor;
         field.selectionFocusPosition = 0;
         GUIUtility.systemCopyBuffer = "bye";
         field.GetComponent<ContextMenuUIComponent>().OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Right, position = new Vector2(100, 500) });
@@ -254,9 +267,10 @@ public class ManagerTests : Host
     [InlineData("Paste", "bye hello", "bye")]
     [InlineData("Remove", " hello", "bye")]
     [InlineData("ReplaceAll", "bye bye", "bye")]
-    public void ContextMenu_EditsTheSelection(string command, string text, string buffer)
+    [InlineData("ReplaceAll", "hello hello", "bye", 0)]
+    public void ContextMenu_EditsTheSelection(string command, string text, string buffer, int anchor = 5)
     {
-        var field = RightClickOnPassword();
+        var field = RightClickOnPassword(anchor);
         typeof(ContextMenuUI).GetMethod(command).Invoke(ContextMenuUI.use, null);
         Assert.Equal(text, field.text);
         Assert.Equal(buffer, GUIUtility.systemCopyBuffer);

@@ -50,6 +50,18 @@ public class DownloadScormTincanDialog : MonoBehaviour
        WWW Query = new WWW(url);
 
 
+       while (!Query.isDone)
+       {
+           int procents = (int)(Query.progress * 100);
+           PROCENTTEXT.text = procents.ToString("N0") + "%";
+           Debug.Log("download: " + Query.progress.ToString());
+           
+           t += Time.deltaTime;
+           rot.Rotate(Vector3.forward * (-Time.deltaTime * 100));
+           yield return null;
+       }
+
+
        if (Query.error != null)
        {
            Debug.Log("download Query failed " + Query.error);
@@ -61,18 +73,6 @@ public class DownloadScormTincanDialog : MonoBehaviour
            );
            Hide();
            yield break;
-       }
-
-
-       while (!Query.isDone)
-       {
-           int procents = (int)(Query.progress * 100);
-           PROCENTTEXT.text = procents.ToString("N0") + "%";
-           Debug.Log("download: " + Query.progress.ToString());
-           
-           t += Time.deltaTime;
-           rot.Rotate(Vector3.forward * (-Time.deltaTime * 100));
-           yield return null;
        }
 
 

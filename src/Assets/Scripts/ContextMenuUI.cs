@@ -84,7 +84,8 @@ public class ContextMenuUI : MonoBehaviour
 
     private void ReplaceAllText(string oldValue, string newValue)
     {
-        current = current.Replace(oldValue, newValue);
+        if (oldValue.Length > 0)
+            current = current.Replace(oldValue, newValue);
     }
 
     //--------------------------
