@@ -44,15 +44,15 @@ public class BuildComplexs : MonoBehaviour
         _xapi.filenameForDownload = xapifile;
 
 
-        GameObject III = Instantiate(ETALON) as GameObject;
+        GameObject kurs = Instantiate(ETALON) as GameObject;
 
         
-        III.transform.parent = PAPA.transform;
-        KURSS.Add(III);
-        III.SetActive(true);
+        kurs.transform.parent = PAPA.transform;
+        KURSS.Add(kurs);
+        kurs.SetActive(true);
 
 
-        StartCoroutine(LoadImage(imagename, III.transform.GetChild(0).GetChild(0).Find("ImageImage").gameObject.GetComponent<Image>()));
+        StartCoroutine(LoadImage(imagename, kurs.transform.GetChild(0).GetChild(0).Find("ImageImage").gameObject.GetComponent<Image>()));
       
        
 

@@ -117,12 +117,12 @@ public class BuildComplexsClient : MonoBehaviour
         script2.parametr = parametr;
 
 
-        GameObject III = Instantiate(ETALON_LAB) as GameObject;
+        GameObject lab = Instantiate(ETALON_LAB) as GameObject;
 
-        III.name = "234234";   
-        III.transform.parent = PAPAS.transform;
+        lab.name = "234234";   
+        lab.transform.parent = PAPAS.transform;
 
-        III.SetActive(true);
+        lab.SetActive(true);
 
 
    

@@ -527,7 +527,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
 
 
-        bool hasFIle = false;
+        bool hasFile = false;
 
          
 
@@ -541,17 +541,17 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
                 Debug.Log("FOUND!!!");
 
-                System.IO.StreamReader Infowriter = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.ID");
+                System.IO.StreamReader reader = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.ID");
 
-                string val1 = Infowriter.ReadLine();
+                string kursName = reader.ReadLine();
 
-                Infowriter.Close();
+                reader.Close();
 
-                if (val1 == name)
+                if (kursName == name)
                 {
                     Debug.Log("FOUND!!!!!!");
                     dir.Delete(true);
-                    hasFIle = true;
+                    hasFile = true;
                     break;
                 }
 
@@ -559,7 +559,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
             }
         }
 
-        if (hasFIle)
+        if (hasFile)
         {
             StartCoroutine(DeActivateAndGetFile(id));
         } else
@@ -576,16 +576,16 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
 
 
-        bool noact = false;
+        bool hasCourses = false;
         DirectoryInfo source2 = new DirectoryInfo(streamingAssetsPath);
 
         foreach (DirectoryInfo dir in source2.GetDirectories())
         {
-            noact = true;
+            hasCourses = true;
         }
 
 
-        if (noact == false)
+        if (hasCourses == false)
         {
             ORG.text = "---";
             DATA.text = "---";
@@ -707,13 +707,13 @@ public class CheckLoginPasswordClass : MonoBehaviour
             if (System.IO.File.Exists(streamingAssetsPath + "/" + dir.Name + "/0.ID"))
             {
 
-                System.IO.StreamReader Infowriter = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.ID");
+                System.IO.StreamReader reader = new System.IO.StreamReader(streamingAssetsPath + "/" + dir.Name + "/0.ID");
 
-                string name = Infowriter.ReadLine();
-                string version = Infowriter.ReadLine();
+                string name = reader.ReadLine();
+                string version = reader.ReadLine();
 
 
-                Infowriter.Close();
+                reader.Close();
 
                 foreach (LicenseData value in _lic.data)
                 {
@@ -726,16 +726,16 @@ public class CheckLoginPasswordClass : MonoBehaviour
                         Debug.Log("value.version=" + value.version);
                         Debug.Log("+");
 
-                        float fnew = 0.0f;
-                        float.TryParse(version, out fnew);
+                        float installedVersion = 0.0f;
+                        float.TryParse(version, out installedVersion);
 
-                        float fold = 0.0f;
-                        float.TryParse(value.version, out fold);
+                        float siteVersion = 0.0f;
+                        float.TryParse(value.version, out siteVersion);
 
-                        Debug.Log(fnew);
-                        Debug.Log(fold);
+                        Debug.Log(installedVersion);
+                        Debug.Log(siteVersion);
 
-                        if (fold > fnew)
+                        if (siteVersion > installedVersion)
                         {
                             UCOUNT++;
                             StartCoroutine(UpdateAndGetFile(value.product_id));
@@ -863,8 +863,8 @@ public class CheckLoginPasswordClass : MonoBehaviour
              
 
 
-            int temp = (int)(Query.progress * 100);
-            PROCENTTEXT.text = temp.ToString("N0") + "%";
+            int procents = (int)(Query.progress * 100);
+            PROCENTTEXT.text = procents.ToString("N0") + "%";
 
             Debug.Log("download: " + Query.progress.ToString());
 
@@ -965,8 +965,8 @@ public class CheckLoginPasswordClass : MonoBehaviour
         while (!Query.isDone)
         {
  
-            int temp = (int)(Query.progress * 100);
-            PROCENTTEXTU.text = temp.ToString("N0") + "%";
+            int procents = (int)(Query.progress * 100);
+            PROCENTTEXTU.text = procents.ToString("N0") + "%";
 
             Debug.Log("download: " + Query.progress.ToString());
 
@@ -1039,12 +1039,12 @@ public class CheckLoginPasswordClass : MonoBehaviour
         if (totalFileCount > 0)
         {
 
-            float o = (((float)totalFileCountn / totalFileCount) * 100);
+            float procents = (((float)totalFileCountn / totalFileCount) * 100);
             string fileName = args.Name;
 
             Debug.Log("fileName: " + fileName);
 
-            PROCENTTEXT.text = o.ToString("N0") + "%";
+            PROCENTTEXT.text = procents.ToString("N0") + "%";
         }
     }
 

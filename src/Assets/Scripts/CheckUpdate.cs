@@ -35,28 +35,28 @@ public class CheckUpdate : MonoBehaviour
         else
         {
 
-            int CU = 0;
+            int myVersion = 0;
 
             if (System.IO.File.Exists(Application.streamingAssetsPath + "/version.txt"))
             {
 
-                System.IO.StreamReader Infowriter = new System.IO.StreamReader(Application.streamingAssetsPath + "/version.txt");
-                CU = int.Parse(Infowriter.ReadLine()); 
-                Infowriter.Close();
+                System.IO.StreamReader reader = new System.IO.StreamReader(Application.streamingAssetsPath + "/version.txt");
+                myVersion = int.Parse(reader.ReadLine()); 
+                reader.Close();
                 Debug.Log("Read version.txt");
             } else
             {
                 Debug.Log("No version.txt");
             }
 
-            int NU =int.Parse(w.text);
+            int siteVersion =int.Parse(w.text);
 
             Debug.Log("My version = ");
-            Debug.Log(CU);
+            Debug.Log(myVersion);
 
 
             Debug.Log("Site version = ");
-            Debug.Log(NU);
+            Debug.Log(siteVersion);
 
 
 

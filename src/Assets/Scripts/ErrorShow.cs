@@ -23,14 +23,14 @@ public class ErrorShow : MonoBehaviour
     {
         string folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
 
-        System.IO.StreamWriter objNewFile = System.IO.File.CreateText(folderPath + "/report.txt");
+        System.IO.StreamWriter writer = System.IO.File.CreateText(folderPath + "/report.txt");
 
-        objNewFile.WriteLine(ORG.text);
-        objNewFile.WriteLine(DATA.text);
-        objNewFile.WriteLine(t1.text);
-        objNewFile.WriteLine(t2.text);
-        objNewFile.WriteLine(toFile);
-        objNewFile.Close();
+        writer.WriteLine(ORG.text);
+        writer.WriteLine(DATA.text);
+        writer.WriteLine(t1.text);
+        writer.WriteLine(t2.text);
+        writer.WriteLine(toFile);
+        writer.Close();
 
         dialog.SetActive(false);
     }

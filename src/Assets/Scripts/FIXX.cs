@@ -8,9 +8,9 @@ public class FIXX : MonoBehaviour {
     // Use this for initialization
     void Start () {
         Debug.Log(Screen.width);
-        RectTransform ZZ = Z.transform as RectTransform;
-        RectTransform AA = A.transform as RectTransform;
-        ZZ.sizeDelta = new Vector2(AA.rect.width, ZZ.sizeDelta.y);
+        RectTransform target = Z.transform as RectTransform;
+        RectTransform source = A.transform as RectTransform;
+        target.sizeDelta = new Vector2(source.rect.width, target.sizeDelta.y);
     }
 	
 	// Update is called once per frame

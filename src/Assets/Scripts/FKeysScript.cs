@@ -22,47 +22,47 @@ public class FKeysScript : MonoBehaviour
         //нажали F6
         if (Input.GetKeyDown(KeyCode.F6))
         {
-            EMAKETsite Create = SITE.GetComponent<EMAKETsite>();
-            if (Create != null)
+            EMAKETsite script = SITE.GetComponent<EMAKETsite>();
+            if (script != null)
             {
-                Create.Show();
+                script.Show();
             }
         }
 
         //если нажали F1
         if (Input.GetKeyDown(KeyCode.F1))
         {
-            MethodPanelScript Create = metodpanel.GetComponent<MethodPanelScript>();
-            if (Create != null)
+            MethodPanelScript script = metodpanel.GetComponent<MethodPanelScript>();
+            if (script != null)
             {
-                Create.Show();
+                script.Show();
             }
         }
         //если нажали F4
         if (Input.GetKeyDown(KeyCode.F4))
         {
-            SettingsScript Create = Setting.GetComponent<SettingsScript>();
-            if (Create != null)
+            SettingsScript script = Setting.GetComponent<SettingsScript>();
+            if (script != null)
             {
-                Create.Show();
+                script.Show();
             }
         }
 
         if (Input.GetKeyDown(KeyCode.F5))
         {
-            AboutScript Create = about.GetComponent<AboutScript>();
-            if (Create != null)
+            AboutScript script = about.GetComponent<AboutScript>();
+            if (script != null)
             {
-                Create.Show();
+                script.Show();
             }
         }
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            ToTrayScript Create = minimiz.GetComponent<ToTrayScript>();
-            if (Create != null)
+            ToTrayScript script = minimiz.GetComponent<ToTrayScript>();
+            if (script != null)
             {
-                Create.Minimize();
+                script.Minimize();
             }
         }
 

@@ -15,14 +15,14 @@ public class KursExpandScript : MonoBehaviour
     public void Expand()
     {
         expand = !expand;
-        float xxx = 81;
+        float height = 81;
         if (expand == true)
         {
-            xxx = 81 + 58 * (n - 1);
+            height = 81 + 58 * (n - 1);
         }
 
-        RectTransform AA = A.transform as RectTransform;
-        kurs.GetComponent<RectTransform>().sizeDelta = new Vector2(AA.rect.width - 30, xxx);
+        RectTransform container = A.transform as RectTransform;
+        kurs.GetComponent<RectTransform>().sizeDelta = new Vector2(container.rect.width - 30, height);
 
         image.SetActive(expand);
         image2.SetActive(!expand);
@@ -33,11 +33,11 @@ public class KursExpandScript : MonoBehaviour
     void Start ()
     {
         expand = false;
-        float xxx = 81;
+        float height = 81;
 
-        RectTransform AA = A.transform as RectTransform;
-        kurs.GetComponent<RectTransform>().sizeDelta = new Vector2(AA.rect.width - 30, xxx);
-        B.GetComponent<RectTransform>().sizeDelta = new Vector2(AA.rect.width - 30, xxx);
+        RectTransform container = A.transform as RectTransform;
+        kurs.GetComponent<RectTransform>().sizeDelta = new Vector2(container.rect.width - 30, height);
+        B.GetComponent<RectTransform>().sizeDelta = new Vector2(container.rect.width - 30, height);
 
     }
 	

@@ -13,10 +13,10 @@ public class LoadActivationScript : MonoBehaviour
     void Start ()
     {
         //прочитали файл
-        StreamReader TER = new StreamReader(Application.streamingAssetsPath + "/activation.txt");
-        string date = TER.ReadLine();
-        string code = TER.ReadLine();
-        TER.Close();
+        StreamReader reader = new StreamReader(Application.streamingAssetsPath + "/activation.txt");
+        string date = reader.ReadLine();
+        string code = reader.ReadLine();
+        reader.Close();
 
         //записали на экран
         t1.text = date;

@@ -5,21 +5,21 @@ public class MethodPanelScript : MonoBehaviour
 {
     public GameObject MyObject;
     public Button InstrButton2;
-    private bool zz = false;
+    private bool viewed = false;
 
     public void Show()
     {
-        Vector4 sss = new Vector4((float)(4.0 / 255), (float)(190.0 / 255), (float)(91.0 / 255), 1.0f);
+        Vector4 activeColor = new Vector4((float)(4.0 / 255), (float)(190.0 / 255), (float)(91.0 / 255), 1.0f);
 
-        zz = !zz;
-        MyObject.SetActive(zz);
+        viewed = !viewed;
+        MyObject.SetActive(viewed);
 
-        // zz=true - зеленая 
-        // zz=false - белая 
-        if (zz)
+        // viewed=true - зеленая 
+        // viewed=false - белая 
+        if (viewed)
         {
             ColorBlock colors = InstrButton2.colors;
-            colors.normalColor = sss;
+            colors.normalColor = activeColor;
             InstrButton2.colors = colors;
         }
         else

@@ -17,9 +17,9 @@ public class SettingsScript : MonoBehaviour
     public void Show()
     {
         MyObject.SetActive(true);
-        Vector4 sss = new Vector4((float)(4.0 / 255), (float)(190.0 / 255), (float)(91.0 / 255), 1.0f);
+        Vector4 activeColor = new Vector4((float)(4.0 / 255), (float)(190.0 / 255), (float)(91.0 / 255), 1.0f);
         ColorBlock colors = InstrButton2.colors;
-        colors.normalColor = sss;
+        colors.normalColor = activeColor;
         InstrButton2.colors = colors;
     }
 
@@ -30,30 +30,30 @@ public class SettingsScript : MonoBehaviour
         Text2.text = ((int)(Slider2.value * 100)).ToString() + " %";
         Text3.text = ((int)(Slider3.value * 100)).ToString() + " %";
 
-        Vector4 sss = new Vector4(0, (float)(176.0 / 255), (float)(80.0 / 255), 1.0f);
-        Vector4 kkk = new Vector4(1.0f, 0, 0, 1.0f);
-        Vector4 ggg = new Vector4((float)(124.0 / 255), (float)(124.0 / 255), (float)(124.0 / 255), 1.0f);
+        Vector4 green = new Vector4(0, (float)(176.0 / 255), (float)(80.0 / 255), 1.0f);
+        Vector4 red = new Vector4(1.0f, 0, 0, 1.0f);
+        Vector4 gray = new Vector4((float)(124.0 / 255), (float)(124.0 / 255), (float)(124.0 / 255), 1.0f);
 
         if (Slider1.value == 0)
         {
-            Text1.color = kkk;
-            Slider1Image.color = kkk;
+            Text1.color = red;
+            Slider1Image.color = red;
         }
         else
         {
-            Text1.color = sss;
-            Slider1Image.color = ggg;
+            Text1.color = green;
+            Slider1Image.color = gray;
         }
 
         if (Slider3.value == 0)
         {
-            Text3.color = kkk;
-            Slider3Image.color = kkk;
+            Text3.color = red;
+            Slider3Image.color = red;
         }
         else
         {
-            Text3.color = sss;
-            Slider3Image.color = ggg;
+            Text3.color = green;
+            Slider3Image.color = gray;
         }
     }
 

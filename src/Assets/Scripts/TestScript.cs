@@ -46,12 +46,12 @@ public class TestScript : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        StreamReader TER = new StreamReader(Application.streamingAssetsPath + "/activation.txt");
-        string date = TER.ReadLine();
-        string code = TER.ReadLine();
+        StreamReader reader = new StreamReader(Application.streamingAssetsPath + "/activation.txt");
+        string date = reader.ReadLine();
+        string code = reader.ReadLine();
         text1.text = date;
         text2.text = code;
-        TER.Close();
+        reader.Close();
     }
 
    IEnumerator Start2()

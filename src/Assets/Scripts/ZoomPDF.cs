@@ -8,11 +8,11 @@ public class ZoomPDF : MonoBehaviour
 
     public void Zoom(float i)
     {
-        foreach (Transform Child in MyObject2.transform as RectTransform)
+        foreach (Transform child in MyObject2.transform as RectTransform)
         {
             //увеличиваем ширину листа
-            RectTransform Transform = Child.transform as RectTransform;
-            Transform.sizeDelta = new Vector2(Transform.sizeDelta.x * i, Transform.sizeDelta.y * i);
+            RectTransform rect = child.transform as RectTransform;
+            rect.sizeDelta = new Vector2(rect.sizeDelta.x * i, rect.sizeDelta.y * i);
         }
     }
 
