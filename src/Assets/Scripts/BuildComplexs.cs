@@ -44,7 +44,7 @@ public class BuildComplexs : MonoBehaviour
         _xapi.filenameForDownload = xapifile;
 
 
-        GameObject kurs = Instantiate(ETALON) as GameObject;
+        GameObject kurs = Instantiate(ETALON);
 
         
         kurs.transform.parent = PAPA.transform;

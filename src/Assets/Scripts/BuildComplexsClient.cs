@@ -58,7 +58,7 @@ public class BuildComplexsClient : MonoBehaviour
 
            
 
-            GameObject Expander = Instantiate(ETALON_KURS) as GameObject;
+            GameObject Expander = Instantiate(ETALON_KURS);
             Expander.transform.parent = PAPA.transform;
             Expander.SetActive(true);
 
@@ -117,7 +117,7 @@ public class BuildComplexsClient : MonoBehaviour
         script2.parametr = parametr;
 
 
-        GameObject lab = Instantiate(ETALON_LAB) as GameObject;
+        GameObject lab = Instantiate(ETALON_LAB);
 
         lab.name = "234234";   
         lab.transform.parent = PAPAS.transform;
@@ -141,7 +141,6 @@ public class BuildComplexsClient : MonoBehaviour
     {
         string result = "";
 
-        IPGlobalProperties computerProperties = IPGlobalProperties.GetIPGlobalProperties();
         NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
         
         foreach (NetworkInterface adapter in nics)

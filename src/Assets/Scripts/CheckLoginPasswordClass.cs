@@ -299,7 +299,6 @@ public class CheckLoginPasswordClass : MonoBehaviour
         string infomsg = "";
        
 
-        IPGlobalProperties computerProperties = IPGlobalProperties.GetIPGlobalProperties();
         
 
         NetworkInterface[] nics= NetworkInterface.GetAllNetworkInterfaces();
@@ -321,7 +320,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
            
                 
-            infomsg = infomsg + "" + mac + "" + "\n";
+            infomsg = infomsg + mac + "\n";
 
             MYMAC += mac;
             infomsg += "\n";
@@ -420,9 +419,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
             }
         }
 
-        DateTime myDateTime = DateTime.Now;
-
-        DATA.text = myDateTime.ToString("yyyy-MM-dd");
+        DATA.text = DateTime.Now.ToString("yyyy-MM-dd");
 
 
         System.IO.StreamWriter writer = System.IO.File.CreateText(Application.streamingAssetsPath + "/activation.txt");
@@ -471,9 +468,7 @@ public class CheckLoginPasswordClass : MonoBehaviour
 
         StartCoroutine(ActivateLMS());
 
-        DateTime myDateTime = DateTime.Now;
-
-        DATA.text = myDateTime.ToString("yyyy-MM-dd");
+        DATA.text = DateTime.Now.ToString("yyyy-MM-dd");
 
 
         System.IO.StreamWriter writer = System.IO.File.CreateText(Application.streamingAssetsPath + "/activation.txt");

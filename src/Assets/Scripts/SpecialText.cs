@@ -20,7 +20,7 @@ public class SpecialText : MonoBehaviour
 
     public void Active()
     {
-        TEXT.color = new Color(1f, 1f, 1f);
+        TEXT.color = Color.white;
     }
 
     public void inActive()

@@ -51,7 +51,6 @@ public class StartLabPanelScript : MonoBehaviour
             ShowWindow(wnd, 5);
             ShowWindow(wnd, 9);
 
-            int exitCode = process.ExitCode;
             Close();
             Debug.Log(Application.dataPath);
         }

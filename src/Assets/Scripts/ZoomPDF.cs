@@ -8,10 +8,10 @@ public class ZoomPDF : MonoBehaviour
 
     public void Zoom(float i)
     {
-        foreach (Transform child in MyObject2.transform as RectTransform)
+        foreach (Transform child in MyObject2.transform)
         {
             //увеличиваем ширину листа
-            RectTransform rect = child.transform as RectTransform;
+            RectTransform rect = child as RectTransform;
             rect.sizeDelta = new Vector2(rect.sizeDelta.x * i, rect.sizeDelta.y * i);
         }
     }
